@@ -6,6 +6,11 @@ public class DiActive : MonoBehaviour {
     public float time;
     public float y_diactive_border;
     public bool explosion;
+	void Start () {
+		if (explosion) {
+			StartCoroutine("Disable");
+		}
+	}
 	public IEnumerator Disable()
     {
         yield return new WaitForSeconds(time);

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class WeaponPrefs : MonoBehaviour {
+	public float Damage;
+}
