@@ -26,8 +26,8 @@ public class PlayerMovingScript : MonoBehaviour
 
         if (Joystick)
         {
-            // Velocity is overwritten every step, so the next physics step replaces the force
-            // added above. Scaling by deltaTime makes speed depend on the fixed timestep.
+            // Velocity is overwritten every step; the force added above acts on top of it in the
+            // physics step. Scaling by deltaTime makes speed depend on the fixed timestep.
             thisRigidbody2D.velocity =new Vector3(CnInputManager.GetAxis("Horizontal"), CnInputManager.GetAxis("Vertical"), 0 ) * speed*Time.deltaTime;
         }
         else

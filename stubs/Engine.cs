@@ -140,7 +140,11 @@ namespace UnityEngine
         static void Physics()
         {
             foreach (var body in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Rigidbody2D>()).ToList())
+            {
+                body.velocity = body.velocity + body.force * Time.fixedDeltaTime;
+                body.force = new Vector2(0, 0);
                 body.transform.position += (Vector3)body.velocity * Time.fixedDeltaTime;
+            }
             var colliders = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Collider2D>()).Where(c => c.enabled).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)

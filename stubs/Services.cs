@@ -137,9 +137,11 @@ namespace UnityEngine
         public Vector2 offset;
     }
 
+    /// <summary>Forces added in a step act on the velocity at the physics step (mass 1).</summary>
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public void AddForce(Vector2 force) => velocity = velocity + force * Time.fixedDeltaTime;
+        internal Vector2 force;
+        public void AddForce(Vector2 f) => force = force + f;
     }
 }
