@@ -126,7 +126,6 @@ public static class Scenes
         Add<Animator>(wave.gameObject);
         Add<ShowResourse>(Label("Credits", "").gameObject, s => s.isCredits = true);
         Add<Slider>(Obj("SliderMechanic", tag: "SliderMechanic"), s => { s.maxValue = 100; s.value = 10; });
-        Add<GetHp>(Obj("HpBar")).gameObject.AddComponent<Slider>();
         var deadText = Label("DeadText", "You are dead");
         deadText.enabled = false;
         Add<LoadBase>(deadText.gameObject);
@@ -179,6 +178,8 @@ public static class Scenes
         Add<GearRocket>(rocket);
         Add<PlayerShooting>(player, p => { p.ShotsAmount = 20; p.Shot = new[] { Shot("KineticShot", "PlayerShot", 5, true, 1), Shot("MinigunBullet", "PlayerShot", 6, true, 0.5f), rocket, Shot("Shot", "PlayerShot", 5, true, 1) }; });
         Add<PlayerMovingScript>(player, m => { m.speed = 150; m.Joystick = true; });
+        // Made after the player, so its Start reads the loaded HP (Unity's script execution order).
+        Add<GetHp>(Obj("HpBar")).gameObject.AddComponent<Slider>();
 
         // Bonus pickups falling in from above.
         var dron = Circle(Obj("Dron", -1, -2.5f, prefab: true), 0.2f);
