@@ -221,7 +221,7 @@ public static class Scenes
         {
             e.EnemyRocketExplosion = Damage(Pooled(Looks(Prefab("EnemyRocketExplosion", "EnemyExplosion", 0.4f), 2), 0.5f), 1);
             e.DamageExplosion = damageExplosion;
-            e.PlayerExplosion = Damage(Pooled(Looks(Prefab("PlayerExplosion", "PlayerShot", 0.6f), 2), 0.5f), 2);
+            e.PlayerExplosion = Pooled(Looks(Prefab("PlayerExplosion"), 2), 0.5f);
             e.DestroyExplosion = destroyExplosion;
             e.CrystalisDust = Pooled(Prefab("CrystalisDust"), 0.5f);
             e.CreditVisual = credit;
