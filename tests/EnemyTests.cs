@@ -15,17 +15,9 @@ public class EnemyTests : GameTest
         return Find<RowCreator>();
     }
 
-    static int Count(string name) => All<Transform>().Count(t => t.name == name);
     static string Wave => Named("WaveText").GetComponent<Text>().text;
     static int Rows() => All<EnemyPrefers>().Where(e => !e.Boss).Select(e => e.transform.position.y).Distinct().Count();
     static bool Near(string name, Component c) => All<Transform>().Any(t => t.name == name && (t.position - c.transform.position).magnitude < 0.5f);
-
-    static bool RunUntil(Func<bool> done, float seconds)
-    {
-        for (float end = Time.time + seconds; !done(); Engine.Frame())
-            if (Time.time > end) return false;
-        return true;
-    }
 
     static void Clear()
     {
@@ -52,6 +44,9 @@ public class EnemyTests : GameTest
         Assert.Equal("Wave 2", Wave);
         Assert.Equal(2, Rows());
         Assert.Equal(rc.ShipsCount, All<EnemyPrefers>().Length);
+        Clear();
+        Clear();
+        Assert.True(Count("WeaponGear(Clone)") > 0);
         Assert.Empty(Engine.errors);
     }
 
@@ -80,7 +75,7 @@ public class EnemyTests : GameTest
         Assert.Equal(3, Rows());
         var fighters = new System.Collections.Generic.HashSet<FightersPrefers>();
         bool meteor = false;
-        Assert.True(RunUntil(() => { fighters.UnionWith(All<FightersPrefers>()); meteor |= Count("Meteor(Clone)") > 0; return fighters.Count == 6; }, 40));
+        Assert.True(Until(() => { fighters.UnionWith(All<FightersPrefers>()); meteor |= Count("Meteor(Clone)") > 0; return fighters.Count == 6; }, 40));
         Assert.True(meteor);
         Assert.Empty(Engine.errors);
     }
@@ -113,7 +108,7 @@ public class EnemyTests : GameTest
         var ships = All<EnemyPrefers>();
         Assert.All(ships, e => Assert.Equal(18 + 2 * e.TypeOfShip, e.HP));
         Assert.True(ships.Select(e => e.TypeOfShip).Distinct().Count() > 1);
-        Assert.True(RunUntil(() => Count("EnemyShot(Clone)") > 0, 6));
+        Assert.True(Until(() => Count("EnemyShot(Clone)") > 0, 6));
 
         var ship = All<EnemyPrefers>().OrderBy(e => -Mathf.Abs(e.transform.position.x)).First();
         int credits = MainGameManager.Credits, count = rc.ShipsCount;
@@ -155,7 +150,7 @@ public class EnemyTests : GameTest
     public void FightersLaunchInBurstsFireFlyAnArcAndDie()
     {
         Open(6);
-        Assert.True(RunUntil(() => All<FightersPrefers>().Any(), 40));
+        Assert.True(Until(() => All<FightersPrefers>().Any(), 40));
         var f = Find<FightersPrefers>();
         var start = f.transform.position;
         Assert.Equal(9, f.HP);
@@ -185,7 +180,7 @@ public class EnemyTests : GameTest
     {
         Open();
         Find<EventGenerator>().LaunchMeteors();
-        Assert.True(RunUntil(() => Count("Meteor(Clone)") > 0, 8));
+        Assert.True(Until(() => Count("Meteor(Clone)") > 0, 8));
         var meteor = Named("Meteor(Clone)").transform;
         Assert.Equal(6.5f, meteor.position.y);
         Assert.InRange(meteor.position.x, -2.2f, 2.2f);

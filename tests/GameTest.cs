@@ -31,6 +31,14 @@ public abstract class GameTest : IDisposable
     protected static T[] All<T>() => UnityEngine.Object.FindObjectsOfType<T>();
     protected static GameObject Named(string name) => All<Transform>().First(t => t.name == name).gameObject;
     protected static PlayerPrefers Player => Find<PlayerPrefers>();
+    protected static int Count(string name) => All<Transform>().Count(t => t.name == name);
+
+    /// <summary>Runs frames until the condition holds or the simulated seconds are over.</summary>
+    protected static bool Until(Func<bool> condition, float seconds)
+    {
+        for (int i = 0; i < seconds * 60 && !condition(); i++) Engine.Frame();
+        return condition();
+    }
 
     /// <summary>Moves an object onto the player, so their triggers meet in the next physics step.</summary>
     protected static void Touch(GameObject go) => go.transform.position = Player.transform.position;

@@ -8,9 +8,7 @@ public class PlayerTests : GameTest
 {
     static void Open() { Scenes.Open("GameLevel"); Engine.Frame(); }
     static GameObject Get(string n) => All<Transform>().FirstOrDefault(t => t.name == n)?.gameObject;
-    static int Count(string n) => All<Transform>().Count(t => t.name == n);
     static void Slider(float v) => Named("SliderMechanic").GetComponent<Slider>().value = v;
-    static bool Until(Func<bool> c, float s) { for (int i = 0; i < s * 60 && !c(); i++) Engine.Frame(); return c(); }
     static WeaponCounter Button(string n) => Named(n).GetComponent<WeaponCounter>();
 
     [Fact]
@@ -211,6 +209,9 @@ public class PlayerTests : GameTest
         Assert.True(ship.HP < hp - 1);
         Assert.True(Until(() => Count("CasseteBall(Clone)") == 6, 3.3f));
         Assert.True(Until(() => Get("CasseteExplosion(Clone)") != null, 4));
+        var blast = Get("CasseteExplosion(Clone)");
+        Engine.Run(1.05f);
+        Assert.False(blast.activeSelf);
         Assert.Equal("0", Named("CasseteButtonCount").GetComponent<Text>().text);
         Assert.Empty(Engine.errors);
     }
