@@ -52,7 +52,7 @@ public static class Scenes
 
     static Sprite[] Sprites(string name, int count) => Enumerable.Range(0, count).Select(i => new Sprite(name + i)).ToArray();
 
-    static Text Label(string name, string text, GameObject parent = null, float y = 0) => Add<Text>(Obj(name, 0, y, parent: parent), t => t.text = text);
+    static Text Label(string name, string text, GameObject parent = null) => Add<Text>(Obj(name, parent: parent), t => t.text = text);
 
     static GameObject Looks(GameObject go, int sprites)
     {
@@ -89,10 +89,8 @@ public static class Scenes
 
     static void Intro()
     {
-        var intro = Obj("Intro");
-        Add<Text>(intro, t => t.text = "Intro");
-        var outro = Obj("Outro");
-        Add<Text>(outro, t => t.text = "Outro");
+        var intro = Label("Intro", "Intro").gameObject;
+        var outro = Label("Outro", "Outro").gameObject;
         outro.SetActive(false);
         Add<IntroMouseClick>(Obj("IntroClick"), c => { c.Intro = intro; c.Outro = outro; });
     }

@@ -72,12 +72,14 @@ namespace UnityEngine
                 if (!c.done && c.Ready()) c.Step();
             coroutines.RemoveAll(c => c.done);
             foreach (var go in destroys.ToList())
+            {
+                StopCoroutines(go);
                 foreach (var o in go.Tree().ToList())
                 {
-                    StopCoroutines(o);
                     o.destroyed = true;
                     objects.Remove(o);
                 }
+            }
             foreach (var go in destroys) go.transform.parent = null;
             destroys.Clear();
             Input.click = false;
@@ -130,11 +132,13 @@ namespace UnityEngine
                 if (m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : args, null) is IEnumerator routine)
                     b.StartCoroutine(routine);
             }
-            catch (Exception e)
-            {
-                errors.Add(e);
-                Debug.Log(e.GetType().Name + ": " + e.Message + " (" + b.GetType().Name + "." + message + ")");
-            }
+            catch (Exception e) { Fail(e, b.GetType().Name + "." + message); }
+        }
+
+        internal static void Fail(Exception e, string where)
+        {
+            errors.Add(e);
+            Debug.Log(e.GetType().Name + ": " + e.Message + " (" + where + ")");
         }
 
         static void Physics()
@@ -194,7 +198,7 @@ namespace UnityEngine
         {
             bool more;
             try { more = routine.MoveNext(); }
-            catch (Exception e) { Engine.errors.Add(e); Debug.Log(e.GetType().Name + ": " + e.Message); more = false; }
+            catch (Exception e) { Engine.Fail(e, owner.GetType().Name + " coroutine"); more = false; }
             if (!more) { done = true; return; }
             yieldFrame = Engine.frame;
             resumeAt = routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
