@@ -43,7 +43,10 @@ public class EnemyPrefers : MonoBehaviour {
 	void OnTriggerEnter2D (Collider2D otherCollider) {
 		if (otherCollider.CompareTag("PlayerShot")) {
 			HP -= otherCollider.GetComponent<WeaponPrefs>().Damage;
-			otherCollider.gameObject.SetActive(false);
+			DiActive blast = otherCollider.GetComponent<DiActive>();
+			if (blast == null || !blast.explosion) {
+				otherCollider.gameObject.SetActive(false);
+			}
 			Effects.LaunchDamageExplosion(otherCollider.transform.position);
 		}
 	}

@@ -19,7 +19,10 @@ public class FightersPrefers : MonoBehaviour {
 	void OnTriggerEnter2D (Collider2D otherCollider) {
 		if (otherCollider.CompareTag("PlayerShot")) {
 			HP -= otherCollider.GetComponent<WeaponPrefs>().Damage;
-			otherCollider.gameObject.SetActive(false);
+			DiActive blast = otherCollider.GetComponent<DiActive>();
+			if (blast == null || !blast.explosion) {
+				otherCollider.gameObject.SetActive(false);
+			}
 			if (HP <= 0) {
 				Effects.LaunchDestroyExplosion(transform.position);
 				gameObject.SetActive(false);

@@ -200,6 +200,7 @@ public class PlayerTests : GameTest
         Button("NuclearButton").LaunchWeapon();
         Assert.NotNull(Get("Nuclear(Clone)"));
         Engine.Run(0.05f);
+        Assert.Equal(2, RowCreator.WaveCounter); // every ship of wave 1 stood within its radius
         var ship = Find<EnemyPrefers>();
         float hp = ship.HP;
         Button("LasserButton").LaunchWeapon();
