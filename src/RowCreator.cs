@@ -53,7 +53,7 @@ public class RowCreator : MonoBehaviour {
         }
         // On a resumed run, features unlocked at earlier waves are started here, since the
         // exact-wave triggers in CreateShips would not fire.
-        if(WaveCounter > 15)
+        if(WaveCounter >= 15)
         {
             thisEvent.LaunchMeteors();
         }
@@ -89,10 +89,10 @@ public class RowCreator : MonoBehaviour {
         }
         else
         {
-            // Roll from 0 to 99 against the stored probability to choose an elemental instead of
-            // rows of ships.
+            // Roll from 0 to 99 against the stored probability, as a percentage, to choose an
+            // elemental instead of rows of ships.
             int Choice = Random.Range(0,100);
-            if(Choice < PlayerPrefs.GetFloat("probability"))
+            if(Choice < PlayerPrefs.GetFloat("probability") * 100)
             {
                 CreateElemental();
             }
@@ -252,11 +252,12 @@ public class RowCreator : MonoBehaviour {
                 // Enemy shot damage is raised only when a boss wave starts.
                 GetComponent<BulletsContainer>().ChangeDamage();
                 CreateBoss();
+                CreateShips();
             }
             else
             {
                 int Choice = Random.Range(0, 100);
-                if (Choice < PlayerPrefs.GetFloat("probability"))
+                if (Choice < PlayerPrefs.GetFloat("probability") * 100)
                 {
                     CreateElemental();
                 }

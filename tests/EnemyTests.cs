@@ -63,6 +63,7 @@ public class EnemyTests : GameTest
         Clear();
         Assert.Equal("Wave 10", Wave);
         Assert.Equal(1, Count("Boss(Clone)"));
+        Assert.Equal(3, Rows());
         var shot = Find<BulletsContainer>().LaunchEnemyMissle(Vector3.zero);
         Assert.Equal(1.5f, shot.GetComponent<WeaponPrefs>().Damage);
         Assert.Empty(Engine.errors);
@@ -77,6 +78,9 @@ public class EnemyTests : GameTest
         bool meteor = false;
         Assert.True(Until(() => { fighters.UnionWith(All<FightersPrefers>()); meteor |= Count("Meteor(Clone)") > 0; return fighters.Count == 6; }, 40));
         Assert.True(meteor);
+
+        Open(15);
+        Assert.True(Until(() => Count("Meteor(Clone)") > 0, 9));
         Assert.Empty(Engine.errors);
     }
 
@@ -93,7 +97,7 @@ public class EnemyTests : GameTest
         Clear();
         Assert.Contains("achievement_2", Social.progress.Keys);
 
-        PlayerPrefs.SetFloat("probability", 100);
+        PlayerPrefs.SetFloat("probability", 1);
         var rc = Open(3);
         Assert.Equal(1, Count("Elemental(Clone)"));
         Assert.Empty(All<EnemyPrefers>());
