@@ -16,7 +16,7 @@ public class MovingScript : MonoBehaviour
 	public bool TypicalShip;
 	Vector3 thisShipPos;
 
-	public float LeftBorder = -7.2f;
+	public float LeftBorder = 7.2f;
 	public float RightBorder = 7.0f;
 	int ChooseForDirection;
 

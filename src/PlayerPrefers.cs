@@ -80,7 +80,10 @@ public class PlayerPrefers : MonoBehaviour {
 		}
 		// Ramming an enemy ship destroys the player outright, whatever the HP.
 		if (otherCollider.CompareTag("EnemyShip")) {
-			DestroyThis();
+			if (!Destroyed) {
+				Destroyed = true;
+				DestroyThis();
+			}
 			DamageAnimator.Play("Damage");
 			thisAudio[6].Play();
 			otherCollider.gameObject.SetActive(false);

@@ -20,15 +20,14 @@ public class PutBeacon : MonoBehaviour {
     
     public void PutBeaconNow()
     {
-        // Does nothing when no beacons are left, so the count never goes below zero.
-        if (MainGameManager.BeaconAmount > 0)
+        // Does nothing when no beacons are left, so the count never goes below zero, or while a
+        // countdown runs, so a second press starts no second chain.
+        if (MainGameManager.BeaconAmount > 0 && !ChildTextTimer.gameObject.activeSelf)
         {
             MainGameManager.BeaconAmount--;
             ChildTextTimer.gameObject.SetActive(true);
             time = 100;
            
-            // Each call starts a new chain; a second press during a countdown runs two chains
-            // against the same time value.
             StartCoroutine("TimerToBeacon");
         }
     }

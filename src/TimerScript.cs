@@ -54,9 +54,9 @@ public class TimerScript : MonoBehaviour {
 		StartCoroutine("Timer");
 	}
 	void OnApplicationQuit () {
-		PlayerPrefs.Save();
 		PlayerPrefs.SetInt("seconds", seconds);
 		PlayerPrefs.SetInt("minutes", minutes);
+		PlayerPrefs.Save();
 	}
 	// Update is called once per frame
 	void Update () {
