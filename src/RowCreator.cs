@@ -290,8 +290,8 @@ public class RowCreator : MonoBehaviour {
     }
     public void CreateElemental()
     {
-        GameObject boss = Instantiate(Elemental) as GameObject;
-        boss.transform.parent = transform;
+        GameObject elemental = Instantiate(Elemental) as GameObject;
+        elemental.transform.parent = transform;
     }
     public void SetShip(Vector3 Pos,int type)
     {
