@@ -42,11 +42,7 @@ public class EnemyPrefers : MonoBehaviour {
 	}
 	void OnTriggerEnter2D (Collider2D otherCollider) {
 		if (otherCollider.CompareTag("PlayerShot")) {
-			HP -= otherCollider.GetComponent<WeaponPrefs>().Damage;
-			DiActive blast = otherCollider.GetComponent<DiActive>();
-			if (blast == null || !blast.explosion) {
-				otherCollider.gameObject.SetActive(false);
-			}
+			HP -= otherCollider.GetComponent<WeaponPrefs>().Hit();
 			Effects.LaunchDamageExplosion(otherCollider.transform.position);
 		}
 	}

@@ -18,11 +18,7 @@ public class FightersPrefers : MonoBehaviour {
 	}
 	void OnTriggerEnter2D (Collider2D otherCollider) {
 		if (otherCollider.CompareTag("PlayerShot")) {
-			HP -= otherCollider.GetComponent<WeaponPrefs>().Damage;
-			DiActive blast = otherCollider.GetComponent<DiActive>();
-			if (blast == null || !blast.explosion) {
-				otherCollider.gameObject.SetActive(false);
-			}
+			HP -= otherCollider.GetComponent<WeaponPrefs>().Hit();
 			if (HP <= 0) {
 				Effects.LaunchDestroyExplosion(transform.position);
 				gameObject.SetActive(false);
